@@ -20,7 +20,7 @@ public class ObstaclesCollisions : MonoBehaviour
 	
 	private Crosshair			crosshair;
 	
-	private Flotate				flotate;
+	private Floater				flotate;
 	
 	private LevelGeneration		levelgeneration;
 	
@@ -137,7 +137,7 @@ public class ObstaclesCollisions : MonoBehaviour
 		inputmanaging = GameObject.Find("InputHandler").GetComponent<InputManaging>();
 		healthmanaging = GameObject.Find("HealthManager").GetComponent<HealthManaging>();
 		crosshair = GameObject.Find("Main Camera").GetComponent<Crosshair>();
-		flotate = GameObject.Find("Main Camera").GetComponent<Flotate>();
+		flotate = GameObject.Find("Main Camera").GetComponent<Floater>();
 	}	
 	
 	/// <summary>
