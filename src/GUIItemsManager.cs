@@ -48,6 +48,10 @@ public class GUIItemsManager : MonoBehaviour
 	{
 	}
 
+	/// <summary>
+	/// Takes the screen's own item of that name, or else the active one found by name, such as an
+	/// item of the screen that this one is replacing.
+	/// </summary>
 	public void setAsTabButton(string itemName)
 	{
 		foreach(GUIItem item in items)
@@ -58,6 +62,7 @@ public class GUIItemsManager : MonoBehaviour
 				return;
 			}
 		}
+		tabButtons.Add(GameObject.Find(itemName).GetComponent<GUIItem>());
 	}
 
 	/// <summary>

@@ -430,16 +430,22 @@ public class GearScreenGUIItemsMAnager : GUIItemsManager
 				{
 					CoinsNeededForBoat2.text = GameObject.Find("ShopManager").GetComponent<ShopManager>().Boat2Textures[0].ToString();
 					selectedboatpack2 = GameObject.Find("ShopManager").GetComponent<ShopManager>().Boat2Textures[0];
-					buyBoat1.active=false;
-					buyBoat2.active=true;
+					if(transform.name=="GearScreen(Clone)")
+					{
+						buyBoat1.active=false;
+						buyBoat2.active=true;
+					}
 				}
 				else
 				{
 					PlayerPrefs.SetInt("selectedBoat" , 2);
 					Debug.Log("Boat3 selected");
 					CoinsNeededForBoat2.text = string.Empty;
-					buyBoat1.active=false;
-					buyBoat2.active=false;
+					if(transform.name=="GearScreen(Clone)")
+					{
+						buyBoat1.active=false;
+						buyBoat2.active=false;
+					}
 				}	
 			}
 			if(item.name == "Paintjob2_2")
@@ -455,16 +461,22 @@ public class GearScreenGUIItemsMAnager : GUIItemsManager
 				{
 					CoinsNeededForBoat2.text = GameObject.Find("ShopManager").GetComponent<ShopManager>().Boat2Textures[1].ToString();
 					selectedboatpack2 = GameObject.Find("ShopManager").GetComponent<ShopManager>().Boat2Textures[1];
-					buyBoat1.active=false;
-					buyBoat2.active=true;
+					if(transform.name=="GearScreen(Clone)")
+					{
+						buyBoat1.active=false;
+						buyBoat2.active=true;
+					}
 				}
 				else
 				{
 					PlayerPrefs.SetInt("selectedBoat" , 3);
 					Debug.Log("Boat4 selected");
 					CoinsNeededForBoat2.text = string.Empty;
-					buyBoat1.active=false;
-					buyBoat2.active=false;
+					if(transform.name=="GearScreen(Clone)")
+					{
+						buyBoat1.active=false;
+						buyBoat2.active=false;
+					}
 				}
 			}
 			if(item.name == "PaintJob2")

@@ -438,7 +438,13 @@ public static class SceneSetup
 
 		GearScreen("GearScreen", "Gear");
 		GearScreen("GearScreen 1", "Gear2");
-		GearScreen("CoinScreen", "BackFromCoinsButton");
+		// The coin screen shows the packs over the shop it replaces; while it starts, that shop's
+		// texts and tabs are still there to be found.
+		GameObject coinScreen = new GameObject("CoinScreen");
+		coinScreen.AddComponent<GearScreenGUIItemsMAnager>().subscreenmanager = Resources.Load("CoinsSubScreen") as GameObject;
+		Text("Title", coinScreen, "More coins");
+		Item("BackFromCoinsButton", coinScreen);
+		Prefab(coinScreen);
 		GameObject coinPacks = new GameObject("CoinPacks");
 		Text("CoinPackList", coinPacks, "1000 / 2500 / 5000 / 12000 / 25000 coins");
 		Prefab(coinPacks);
@@ -474,10 +480,7 @@ public static class SceneSetup
 		GearScreenGUIItemsMAnager gear = screen.AddComponent<GearScreenGUIItemsMAnager>();
 		gear.subscreenmanager = Resources.Load("CoinsSubScreen") as GameObject;
 		gear._BackButton = Item(backItem, screen).GetComponent<GUIItem>();
-		if(name != "CoinScreen")
-		{
-			gear._moreCoins = Item("MoreCoins", screen);
-		}
+		gear._moreCoins = Item("MoreCoins", screen);
 		foreach(string item in new string[] { "BulletPack1", "BulletPack2", "BulletPack3", "BulletPack4", "BuyBullet",
 			"HealthPack1", "HealthPack2", "HealthPack3", "BuyHealth", "Paintjob1_1", "Paintjob1_2", "Paintjob2_1", "Paintjob2_2" })
 		{

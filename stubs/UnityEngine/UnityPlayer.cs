@@ -202,6 +202,7 @@ namespace UnityEngine
 			destroys.Clear();
 			Resources.assets.Clear();
 			Physics.Reset();
+			lastGui = new List<string>();
 			Application.loadedLevel = index;
 			loading = true;
 			try { levels[index](); }
@@ -247,7 +248,13 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in Behaviours()) if (b.enabled && b.started) Message(b, "LateUpdate");
 			guiLines = new List<string>();
 			buttonPressed = false;
-			foreach (MonoBehaviour b in Behaviours()) if (b.enabled && b.started) Message(b, "OnGUI");
+			foreach (MonoBehaviour b in Behaviours())
+			{
+				if (!b.enabled || !b.started) continue;
+				GUI.color = Color.white;
+				GUI.depth = 0;
+				Message(b, "OnGUI");
+			}
 			lastGui = guiLines;
 			if (pressedButton != null) Console.WriteLine("player: no button or item named " + pressedButton);
 			pressedButton = null;
@@ -332,6 +339,8 @@ namespace UnityEngine
 			string s = name + " at " + go.transform.position + " facing " + go.transform.eulerAngles;
 			if (go.GetComponent<GUIText>() is GUIText t) s += " offset " + t.pixelOffset;
 			if (go.GetComponent<Camera>() is Camera cam) s += " viewport " + cam.rect;
+			if (go.GetComponent<Renderer>() is Renderer r)
+				s += (r.enabled ? " shown" : " hidden") + (r.material ? " material " + r.material.name + (r.material.mainTexture ? " texture " + r.material.mainTexture.name : "") : "");
 			return s;
 		}
 	}
