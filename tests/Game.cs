@@ -1,0 +1,58 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Launches the player on the project's scenes and plays typed commands as the start does.</summary>
+public class Game
+{
+	static Game() { SceneSetup.Register(); }
+
+	readonly StringWriter output = new StringWriter();
+
+	/// <summary>A fresh device unless kept: the saved prefs are wiped first.</summary>
+	public Game(int level = 0, bool keepPrefs = false)
+	{
+		Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", Path.Combine(Path.GetTempPath(), "boat-shooter-tests.txt"));
+		if (!keepPrefs) PlayerPrefs.DeleteAll();
+		ExternalInterfaceHandler.purchaseAnswer = "false";
+		Console.SetOut(output);
+		UnityPlayer.Launch(level);
+	}
+
+	public string Play(params string[] commands)
+	{
+		int from = output.GetStringBuilder().Length;
+		foreach (string c in commands) Start.Run(c);
+		return output.ToString().Substring(from);
+	}
+
+	public string All { get { return output.ToString(); } }
+
+	public string Look() { return string.Join("\n", UnityPlayer.Look()); }
+
+	/// <summary>From the main menu into a run, with or without the tutorial.</summary>
+	public string StartRun(bool tutorial = false)
+	{
+		return Play("wait 1", "click Play", "wait 0.5", tutorial ? "click YesTutorial" : "click NoTutorial", "wait 3.2", "click TapToStart", "wait 0.5");
+	}
+
+	public static T Get<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
+	public static Transform Boat { get { return GameObject.Find("PlayerBoat").transform; } }
+	public static LevelManager Levels { get { return Get<LevelManager>("LevelManager"); } }
+	public static int Health { get { return Get<HealthManaging>("HealthManager").CurrentHealth; } set { Get<HealthManaging>("HealthManager").CurrentHealth = value; } }
+	public static int Bullets { get { return Get<GunControlling>("Guns").bulletsLeft; } set { Get<GunControlling>("Guns").bulletsLeft = value; } }
+
+	/// <summary>Puts the boat just past the level manager's next mark until the level count moves on.</summary>
+	public void FinishLevel()
+	{
+		int level = Levels.Levelcount;
+		for (int i = 0; i < 20 && Levels.Levelcount == level; i++)
+		{
+			Boat.position = new Vector3(0, Boat.position.y, Levels.refPoint.z + 1);
+			Play("frames 1");
+		}
+	}
+}
