@@ -109,6 +109,8 @@ public class MenuTests
 		float pitch = GameObject.Find("Gun001").transform.eulerAngles.x;
 		game.Play("send PlayerBoat GunRotation 30 2");
 		Assert.Equal(pitch + 1, GameObject.Find("Gun001").transform.eulerAngles.x, 2);
+		Assert.Contains("native: Show_FullScreen_Ads\n", game.Play("send ResetManager OnFullAds"));
+		Assert.Contains("native: Hide_FullScreen_Ads", game.Play("send ResetManager OnFullAds false"));
 	}
 
 	[Fact]

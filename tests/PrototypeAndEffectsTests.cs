@@ -1,0 +1,63 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>The first prototype scene, and the effects: self-removal, fading, zooming and floating.</summary>
+public class PrototypeAndEffectsTests
+{
+	[Fact]
+	public void ThePrototypeStartsCountsDistanceFadesStagesSpawnsObstaclesAndRestarts()
+	{
+		var game = new Game(level: 1);
+		Assert.NotNull(GameObject.Find("EasyBarrel(Clone)"));
+		Assert.NotNull(GameObject.Find("EasyBox(Clone)"));
+		game.Play("click Start Game", "wait 2");
+		Assert.Contains("button \"Restart Game\"", game.Look());
+		Assert.Contains("label \"60.00\"", game.Look());
+		Assert.True(int.Parse(Game.Get<GUIText>("Distance").text) > 10);
+		// Obstacles left behind the camera are removed.
+		Assert.Null(GameObject.Find("EasyBarrel(Clone)"));
+
+		ObstacleCreation creation = Game.Get<ObstacleCreation>("ObstacleCreation");
+		game.Play("send ObstacleCreation changeDifficulty", "send ObstacleCreation changeDifficulty");
+		Assert.Equal(ObstacleCreation.mode.HARD, creation.currentMode);
+		Assert.Equal("Medium", creation.currentSets.name);
+
+		LevelGeneration stages = Game.Get<LevelGeneration>("LevelGeneration");
+		Assert.True(stages.TuitorialPatterns[0].activeSelf);
+		float z = Game.Boat.position.z;
+		game.Play("send LevelGeneration fadeOut", "wait 3");
+		Assert.True(stages.NaturalPatterns[0].activeSelf);
+		Assert.False(stages.TuitorialPatterns[0].activeSelf);
+		Assert.True(Game.Boat.position.z < z);
+
+		game.Play("click Restart Game", "wait 1");
+		Assert.Equal(0, Application.loadedLevel);
+		Assert.Contains("[Play]", game.Look());
+	}
+
+	[Fact]
+	public void EffectsRemoveThemselvesPopupsFadeAndZoomAndTheBoatFloats()
+	{
+		var game = new Game();
+		game.StartRun();
+		game.Play("mouse down", "wait 0.5", "mouse up");
+		Assert.NotNull(GameObject.Find("WaterSplash(Clone)"));
+		game.Play("wait 1.1");
+		Assert.Null(GameObject.Find("WaterSplash(Clone)"));
+
+		Game.Health = 20;
+		Game.Levels.levelovercondition = true;
+		game.FinishLevel();
+		GUITexture fading = Game.Get<GUITexture>("LowHealthPopup(Clone)");
+		Transform zooming = GameObject.Find("LevelClear(Clone)").transform;
+		Vector3 scale = zooming.localScale;
+		game.Play("wait 1.5");
+		Assert.True(fading.color.a < 1);
+		Assert.NotEqual(scale, zooming.localScale);
+
+		Transform boat = Game.Boat;
+		boat.position = new Vector3(boat.position.x, -0.5f, boat.position.z);
+		game.Play("wait 10");
+		Assert.InRange(boat.position.y, 0.35f, 0.65f);
+	}
+}
