@@ -11,6 +11,7 @@ public class Game
 	static Game() { SceneSetup.Register(); }
 
 	readonly StringWriter output = new StringWriter();
+	internal static StringWriter printed = new StringWriter();
 
 	/// <summary>A fresh device unless kept: the saved prefs are wiped first.</summary>
 	public Game(int level = 0, bool keepPrefs = false)
@@ -18,8 +19,17 @@ public class Game
 		Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", Path.Combine(Path.GetTempPath(), "boat-shooter-tests.txt"));
 		if (!keepPrefs) PlayerPrefs.DeleteAll();
 		ExternalInterfaceHandler.purchaseAnswer = "false";
-		Console.SetOut(output);
+		Console.SetOut(new Both(output));
 		UnityPlayer.Launch(level);
+	}
+
+	/// <summary>Writes to this game's output and to everything printed during the test.</summary>
+	class Both : StringWriter
+	{
+		readonly StringWriter mine;
+		public Both(StringWriter mine) { this.mine = mine; }
+		public override void Write(char value) { mine.Write(value); printed.Write(value); }
+		public override void Write(string value) { mine.Write(value); printed.Write(value); }
 	}
 
 	public string Play(params string[] commands)
@@ -55,4 +65,11 @@ public class Game
 			Play("frames 1");
 		}
 	}
+}
+
+/// <summary>Every test fails when a script threw while it played.</summary>
+public abstract class PlayedTest : IDisposable
+{
+	protected PlayedTest() { Game.printed = new StringWriter(); }
+	public void Dispose() { Assert.DoesNotContain("exception:", Game.printed.ToString()); }
 }

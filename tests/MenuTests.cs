@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>The menus: launch, settings, stats, coins, ads, Game Center and the native messages.</summary>
-public class MenuTests
+public class MenuTests : PlayedTest
 {
 	[Fact]
 	public void LaunchShowsTheMenuSavesFirstRunDefaultsAndPlaysMenuMusic()

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>A run: starting, the tutorial, steering, shooting, collisions, the HUD and its warnings.</summary>
-public class PlayTests
+public class PlayTests : PlayedTest
 {
 	[Fact]
 	public void PlayAsksForTheTutorialLoadsAndStartsOnTap()

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>The first prototype scene, and the effects: self-removal, fading, zooming and floating.</summary>
-public class PrototypeAndEffectsTests
+public class PrototypeAndEffectsTests : PlayedTest
 {
 	[Fact]
 	public void ThePrototypeStartsCountsDistanceFadesStagesSpawnsObstaclesAndRestarts()

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>How a run goes on and ends: levels, the countdown, pause, confirmations and game over.</summary>
-public class RunTests
+public class RunTests : PlayedTest
 {
 	[Fact]
 	public void LevelsRecycleSceneryAndWaterChangeThemeAndShowTheLevelClearPopup()

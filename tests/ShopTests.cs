@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>The gear shop: packs, their caps and prices, the locked pack, paints, and the shop from pause.</summary>
-public class ShopTests
+public class ShopTests : PlayedTest
 {
 	static Game Shop(int coins, int bullets)
 	{

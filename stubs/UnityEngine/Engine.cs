@@ -144,8 +144,8 @@ namespace UnityEngine
 
 		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode)
 		{
-			UnityPlayer.guiLines.Add(string.Format(CultureInfo.InvariantCulture, "draw {0} at ({1:F0}, {2:F0}) alpha {3:F2}",
-				image ? image.name : "nothing", position.x, position.y, color.a));
+			UnityPlayer.guiLines.Add(string.Format(CultureInfo.InvariantCulture, "draw {0} at ({1:F0}, {2:F0}) alpha {3:F2} depth {4}",
+				image ? image.name : "nothing", position.x, position.y, color.a, depth));
 		}
 		public static void DrawTexture(Rect position, Texture image) { DrawTexture(position, image, ScaleMode.StretchToFill); }
 	}
