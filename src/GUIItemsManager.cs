@@ -14,7 +14,7 @@ public enum eGUI_ITEMS_MANAGER_STATE
 /// </summary>
 public class GUIItemsManager : MonoBehaviour
 {
-	public float entryTime = 0.3f;
+	private const float EntryTime = 0.3f;
 	protected eGUI_ITEMS_MANAGER_STATE meState = eGUI_ITEMS_MANAGER_STATE.Entering;
 	protected ScreenManager _screenManager;
 	private GUIItem[] items = new GUIItem[0];
@@ -30,7 +30,7 @@ public class GUIItemsManager : MonoBehaviour
 
 	IEnumerator EntryTransition()
 	{
-		yield return new WaitForSeconds(entryTime);
+		yield return new WaitForSeconds(EntryTime);
 		meState = eGUI_ITEMS_MANAGER_STATE.Settled;
 		OnEntryAnimationCompleted();
 	}
