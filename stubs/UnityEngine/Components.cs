@@ -33,14 +33,11 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public bool isPlaying { get; private set; }
-
 		public void Play()
 		{
-			isPlaying = true;
 			if (clip) Console.WriteLine("sound: " + clip.name);
 		}
-		public void Stop() { isPlaying = false; }
+		public void Stop() { }
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
 		{
 			if (clip) Console.WriteLine("sound: " + clip.name);
@@ -150,8 +147,6 @@ namespace UnityEngine
 	public class Collision
 	{
 		public Collider collider { get; internal set; }
-		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public struct Ray
@@ -165,8 +160,6 @@ namespace UnityEngine
 	{
 		public Collider collider { get; internal set; }
 		public Vector3 point { get; internal set; }
-		public float distance { get; internal set; }
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public static class Physics
@@ -187,7 +180,7 @@ namespace UnityEngine
 				{
 					best = d;
 					found = true;
-					hitInfo = new RaycastHit { collider = c, point = ray.GetPoint(d), distance = d };
+					hitInfo = new RaycastHit { collider = c, point = ray.GetPoint(d) };
 				}
 			}
 			return found;

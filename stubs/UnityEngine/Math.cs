@@ -21,7 +21,6 @@ namespace UnityEngine
 	{
 		public float x, y, z;
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3(float x, float y) { this.x = x; this.y = y; z = 0; }
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
 		public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
@@ -73,8 +72,8 @@ namespace UnityEngine
 		{
 			get
 			{
+				// The columns of the rotation matrix; it turns about z, then x, then y.
 				Vector3 f = this * Vector3.forward, u = this * Vector3.up, r = this * Vector3.right;
-				// Rows of the matrix: m12 = f.y... with columns r, u, f.
 				float ex = (float)Math.Asin(Mathf.Clamp(-f.y, -1, 1));
 				float ey = (float)Math.Atan2(f.x, f.z);
 				float ez = (float)Math.Atan2(r.y, u.y);
@@ -91,7 +90,6 @@ namespace UnityEngine
 			float pitch = (float)Math.Asin(Mathf.Clamp(-f.y, -1, 1)) * Mathf.Rad2Deg;
 			return Euler(pitch, yaw, 0);
 		}
-		public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
 
 		public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
 
@@ -137,10 +135,8 @@ namespace UnityEngine
 	{
 		public float r, g, b, a;
 		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		public Color(float r, float g, float b) : this(r, g, b, 1) { }
 		public static Color white { get { return new Color(1, 1, 1, 1); } }
 		public static Color black { get { return new Color(0, 0, 0, 1); } }
-		public static Color gray { get { return new Color(.5f, .5f, .5f, 1); } }
 		public override string ToString() { return string.Format("({0:F2}, {1:F2}, {2:F2}, {3:F2})", r, g, b, a); }
 	}
 
@@ -165,7 +161,6 @@ namespace UnityEngine
 			if (Math.Abs(target - current) <= maxDelta) return target;
 			return current + Math.Sign(target - current) * maxDelta;
 		}
-		public static float Abs(float f) { return Math.Abs(f); }
 	}
 
 	public static class Random

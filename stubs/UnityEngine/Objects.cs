@@ -194,18 +194,12 @@ namespace UnityEngine
 			foreach (Component c in components) if (c is T && !c.destroyed) return c as T;
 			return null;
 		}
-		public Component GetComponent(Type type)
-		{
-			foreach (Component c in components) if (type.IsInstanceOfType(c) && !c.destroyed) return c;
-			return null;
-		}
 		public Component GetComponent(string type)
 		{
 			foreach (Component c in components) if (c.GetType().Name == type && !c.destroyed) return c;
 			return null;
 		}
 
-		public void SendMessage(string methodName) { UnityPlayer.Send(this, methodName, new object[0], false); }
 		public void SendMessage(string methodName, object value) { UnityPlayer.Send(this, methodName, new[] { value }, false); }
 
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
@@ -259,7 +253,6 @@ namespace UnityEngine
 					foreach (Component c in t.gameObject.components) if (c is T found && !c.destroyed) list.Add(found);
 			return list.ToArray();
 		}
-		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
 
 		public AudioSource audio { get { return go.audio; } }
 		public Renderer renderer { get { return go.renderer; } }
@@ -292,7 +285,7 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public sealed class Transform : Component, IEnumerable
+	public sealed class Transform : Component
 	{
 		[NonSerialized] internal Transform parentField;
 		[NonSerialized] internal List<Transform> children = new List<Transform>();
@@ -323,9 +316,7 @@ namespace UnityEngine
 		}
 
 		public Transform root { get { return parentField == null ? this : parentField.root; } }
-		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
-		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
 		internal IEnumerable<Transform> Descendants()
 		{
@@ -351,7 +342,6 @@ namespace UnityEngine
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
 		public Vector3 InverseTransformPoint(Vector3 p)
