@@ -7,7 +7,7 @@ using System.Collections.Generic;
 /// </summary>
 public static class SceneSetup
 {
-	static GameObject playerBoat, mainCamera, levelManager, healthManager, shopManager, statsManager, collisionCheck;
+	static GameObject playerBoat, healthManager, collisionCheck;
 	static List<GameObject> sideEnvironment, tutorialPatterns, naturalPatterns, icePatterns, sandPatterns;
 	static Material[] sideMaterials;
 	static AudioClip buttonClick;
@@ -167,10 +167,8 @@ public static class SceneSetup
 		healthManager = new GameObject("HealthManager");
 		HealthManaging healthmanaging = healthManager.AddComponent<HealthManaging>();
 		healthmanaging.enabled = false;
-		statsManager = new GameObject("StatsManager");
-		StatsManager statsmanager = statsManager.AddComponent<StatsManager>();
-		shopManager = new GameObject("ShopManager");
-		ShopManager shop = shopManager.AddComponent<ShopManager>();
+		StatsManager statsmanager = new GameObject("StatsManager").AddComponent<StatsManager>();
+		ShopManager shop = new GameObject("ShopManager").AddComponent<ShopManager>();
 		shop.CostofBullets = new int[] { 40, 70, 100, 200 };
 		shop.CostofHealth = new int[] { 30, 50, 90 };
 		shop.Boat1Textures = new int[] { 0, 150 };
@@ -211,7 +209,7 @@ public static class SceneSetup
 		// Below the boat, so that the crosshair drawn above it aims about 30 units ahead.
 		GameObject crosshairTarget = Obj("CrosshairTarget", playerBoat, new Vector3(0, -1.5f, 0));
 
-		mainCamera = Obj("Main Camera", null, new Vector3(0, 5.5f, -10));
+		GameObject mainCamera = Obj("Main Camera", null, new Vector3(0, 5.5f, -10));
 		mainCamera.tag = "MainCamera";
 		mainCamera.AddComponent<Camera>();
 		mainCamera.AddComponent<AudioSource>();
@@ -273,8 +271,7 @@ public static class SceneSetup
 		Text("LevelCount1", levelClear, string.Empty);
 		Text("LevelCountTop", levelClear, string.Empty);
 
-		levelManager = new GameObject("LevelManager");
-		LevelManager levels = levelManager.AddComponent<LevelManager>();
+		LevelManager levels = new GameObject("LevelManager").AddComponent<LevelManager>();
 		levels.SideEnvironment = sideEnvironment;
 		levels.boat = playerBoat;
 		levels.material = sideMaterials;
