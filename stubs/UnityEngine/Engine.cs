@@ -138,7 +138,6 @@ namespace UnityEngine
 			UnityPlayer.guiLines.Add("button \"" + text + "\"");
 			if (UnityPlayer.pressedButton != text) return false;
 			UnityPlayer.pressedButton = null;
-			UnityPlayer.buttonPressed = true;
 			return true;
 		}
 

@@ -18,7 +18,7 @@ namespace UnityEngine
 		static Dictionary<(Type, string), MethodInfo[]> methods = new Dictionary<(Type, string), MethodInfo[]>();
 		static bool loading;
 		internal static int? pendingLevel;
-		internal static bool quit, buttonPressed;
+		internal static bool quit;
 		internal static string pressedButton;
 		internal static List<string> guiLines = new List<string>();
 		static List<string> lastGui = new List<string>();
@@ -235,26 +235,19 @@ namespace UnityEngine
 			Time.time = Time.frameCount * Time.step;
 			Time.frameCount++;
 			StartPass();
-			foreach (MonoBehaviour b in Behaviours()) if (b.enabled && b.started) Message(b, "FixedUpdate");
+			Broadcast("FixedUpdate");
 			Physics.Step();
 			StartPass();
-			foreach (MonoBehaviour b in Behaviours()) if (b.enabled && b.started) Message(b, "Update");
+			Broadcast("Update");
 			foreach (Coroutine c in coroutines.ToList())
 			{
 				if (c.owner.destroyed || !c.owner.gameObject.activeInHierarchy) { coroutines.Remove(c); continue; }
 				if (c.lastFrame == Time.frameCount || Time.time + 1e-4f < c.resumeAt) continue;
 				if (!Step(c)) coroutines.Remove(c);
 			}
-			foreach (MonoBehaviour b in Behaviours()) if (b.enabled && b.started) Message(b, "LateUpdate");
+			Broadcast("LateUpdate");
 			guiLines = new List<string>();
-			buttonPressed = false;
-			foreach (MonoBehaviour b in Behaviours())
-			{
-				if (!b.enabled || !b.started) continue;
-				GUI.color = Color.white;
-				GUI.depth = 0;
-				Message(b, "OnGUI");
-			}
+			Broadcast("OnGUI");
 			lastGui = guiLines;
 			if (pressedButton != null) Console.WriteLine("player: no button or item named " + pressedButton);
 			pressedButton = null;
@@ -266,6 +259,18 @@ namespace UnityEngine
 			}
 			coroutines.RemoveAll(c => c.owner.destroyed);
 			if (pendingLevel != null) LoadLevelNow(pendingLevel.Value, true);
+		}
+
+		/// <summary>Calls the message on every started, enabled script; each GUI pass starts from plain colour and depth.</summary>
+		static void Broadcast(string message)
+		{
+			foreach (MonoBehaviour b in Behaviours())
+			{
+				if (!b.enabled || !b.started) continue;
+				GUI.color = Color.white;
+				GUI.depth = 0;
+				Message(b, message);
+			}
 		}
 
 		static void StartPass()
