@@ -1,5 +1,6 @@
-// The start: registers the game's scenes with the stand-in player, loads level 0 (or the level
-// given as the argument) and plays the commands typed on standard input, one a line.
+// The start: registers the game's scenes (or, given "prototype", the prototype's own build) with the
+// stand-in player, loads level 0 (or the level given as the argument) and plays the commands typed
+// on standard input, one a line.
 using System;
 using System.Globalization;
 using System.IO;
@@ -10,8 +11,9 @@ public static class Start
 {
 	public static int Main(string[] args)
 	{
-		SceneSetup.Register();
-		UnityPlayer.Launch(args.Length > 0 ? int.Parse(args[0]) : 0);
+		bool prototype = args.Length > 0 && args[0] == "prototype";
+		SceneSetup.Register(prototype);
+		UnityPlayer.Launch(args.Length > 0 && !prototype ? int.Parse(args[0]) : 0);
 		string line;
 		while (!UnityPlayer.HasQuit && (line = Console.ReadLine()) != null)
 		{

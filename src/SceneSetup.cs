@@ -12,9 +12,12 @@ public static class SceneSetup
 	static Material[] sideMaterials;
 	static AudioClip buttonClick;
 
-	public static void Register()
+	/// <summary>
+	/// The game's build; the first prototype was a build of its own, with its scene as scene 0.
+	/// </summary>
+	public static void Register(bool prototype = false)
 	{
-		UnityPlayer.RegisterLevel(0, Level0);
+		UnityPlayer.RegisterLevel(0, prototype ? (System.Action)Level1 : Level0);
 		UnityPlayer.RegisterLevel(1, Level1);
 	}
 
@@ -239,13 +242,14 @@ public static class SceneSetup
 
 		// Three pieces of side scenery, already where the level manager first puts them.
 		sideEnvironment = new List<GameObject>();
+		List<GameObject> creationPoints = new List<GameObject>();
 		for(int i = 1; i <= 3; i++)
 		{
 			GameObject env = Obj("Env" + i, null, new Vector3(0, 0, 700 - 200 * i));
 			GameObject pattern = Obj("Pattern", env, Vector3.zero);
 			Obj("SideLeftside", pattern, new Vector3(-9, 0, 0)).AddComponent<Renderer>();
 			Obj("SideRightside", pattern, new Vector3(9, 0, 0)).AddComponent<Renderer>();
-			Obj("CreationPoints", env, Vector3.zero);
+			creationPoints.Add(Obj("CreationPoints", env, Vector3.zero));
 			sideEnvironment.Add(env);
 		}
 		tutorialPatterns = Patterns("Tutorial");
@@ -275,6 +279,8 @@ public static class SceneSetup
 		levels.SideEnvironment = sideEnvironment;
 		levels.boat = playerBoat;
 		levels.material = sideMaterials;
+		// Filled as in the scene, so that a level can be changed before the first one has filled it.
+		levels.CreationPoint = creationPoints;
 		levels.water1 = water1;
 		levels.water2 = water2;
 		levels.TuitorialPatterns = tutorialPatterns;
@@ -329,6 +335,14 @@ public static class SceneSetup
 	static void Level0()
 	{
 		Play(1);
+		Screens().defaultScreen = "LaunchScreen";
+	}
+
+	/// <summary>
+	/// The menus' screen manager, showing no screen until one is loaded, and every screen prefab.
+	/// </summary>
+	static ScreenManager Screens()
+	{
 		GameObject mainBackGround = Picture("MainBackGround", null);
 		GameObject tips = new GameObject("TuitoralLevelTips");
 		Tuitorial tuitorial = tips.AddComponent<Tuitorial>();
@@ -339,7 +353,6 @@ public static class SceneSetup
 		Prefab(tips);
 
 		ScreenManager screens = new GameObject("ScreenManager").AddComponent<ScreenManager>();
-		screens.defaultScreen = "LaunchScreen";
 		screens.buttonClick = buttonClick;
 		Manager reset = new GameObject("ResetManager").AddComponent<Manager>();
 		reset.MainbackGround = mainBackGround;
@@ -459,6 +472,7 @@ public static class SceneSetup
 		Text("Message", tutorialEnd.gameObject, "Tutorial complete!");
 		Item("TutorialFinish", tutorialEnd.gameObject);
 		collisionCheck.GetComponent<ObstaclesCollisions>().tutorialend = SubScreenManager("SubscreenManagerForTutorial", "TutorialEnd");
+		return screens;
 	}
 
 	static MainScreenGUIItemsManager Menu(string name)
@@ -507,6 +521,11 @@ public static class SceneSetup
 	static void Level1()
 	{
 		Play(0);
+		// The game-over path and its screens: the menu background waits hidden, and a pause
+		// button stands where the HUD would hold it.
+		Screens();
+		GameObject.Find("MainBackGround").SetActive(false);
+		Obj("PauseButton", null, Vector3.zero);
 		GameManaging game = new GameObject("GameManager").AddComponent<GameManaging>();
 		game.UI = Tex("StartScreen");
 		Text("Distance", null, "0");

@@ -8,19 +8,18 @@ using Xunit;
 /// <summary>Launches the player on the project's scenes and plays typed commands as the start does.</summary>
 public class Game
 {
-	static Game() { SceneSetup.Register(); }
-
 	readonly StringWriter output = new StringWriter();
 	internal static StringWriter printed = new StringWriter();
 
-	/// <summary>A fresh device unless kept: the saved prefs are wiped first.</summary>
-	public Game(int level = 0, bool keepPrefs = false)
+	/// <summary>A fresh device unless kept: the saved prefs are wiped first. The game's build, or the prototype's own.</summary>
+	public Game(bool prototype = false, bool keepPrefs = false)
 	{
+		SceneSetup.Register(prototype);
 		Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", Path.Combine(Path.GetTempPath(), "boat-shooter-tests.txt"));
 		if (!keepPrefs) PlayerPrefs.DeleteAll();
 		ExternalInterfaceHandler.purchaseAnswer = "false";
 		Console.SetOut(new Both(output));
-		UnityPlayer.Launch(level);
+		UnityPlayer.Launch(0);
 	}
 
 	/// <summary>Writes to this game's output and to everything printed during the test.</summary>

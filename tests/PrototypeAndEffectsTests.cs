@@ -5,17 +5,19 @@ using Xunit;
 public class PrototypeAndEffectsTests : PlayedTest
 {
 	[Fact]
-	public void ThePrototypeStartsCountsDistanceFadesStagesSpawnsObstaclesAndRestarts()
+	public void ThePrototypeStartsCountsDistanceFadesStagesSpawnsObstaclesEndsAndRestarts()
 	{
-		var game = new Game(level: 1);
-		Assert.NotNull(GameObject.Find("EasyBarrel(Clone)"));
+		var game = new Game(prototype: true);
+		Assert.Contains("button \"Start Game\"", game.Look());
 		Assert.NotNull(GameObject.Find("EasyBox(Clone)"));
-		game.Play("click Start Game", "wait 2");
+		// Out of the boat's lane, the barrel is removed only once it falls behind the camera.
+		GameObject barrel = GameObject.Find("EasyBarrel(Clone)");
+		barrel.transform.position = new Vector3(-8, 1, 40);
+		game.Play("click Start Game", "wait 5");
 		Assert.Contains("button \"Restart Game\"", game.Look());
 		Assert.Contains("label \"60.00\"", game.Look());
 		Assert.True(int.Parse(Game.Get<GUIText>("Distance").text) > 10);
-		// Obstacles left behind the camera are removed.
-		Assert.Null(GameObject.Find("EasyBarrel(Clone)"));
+		Assert.True(barrel == null);
 
 		ObstacleCreation creation = Game.Get<ObstacleCreation>("ObstacleCreation");
 		game.Play("send ObstacleCreation changeDifficulty", "send ObstacleCreation changeDifficulty");
@@ -30,9 +32,21 @@ public class PrototypeAndEffectsTests : PlayedTest
 		Assert.False(stages.TuitorialPatterns[0].activeSelf);
 		Assert.True(Game.Boat.position.z < z);
 
+		// Health 0 ends the run once: explosion, popup, then the game-over screen.
+		int coins = Game.Get<ObstaclesCollisions>("Collisioncheck").Coins;
+		Game.Health = 0;
+		string output = game.Play("wait 3");
+		Assert.Single(System.Text.RegularExpressions.Regex.Matches(output, "sound: BoatExplosion"));
+		Assert.Contains("GameOverScreen", output);
+		Assert.Contains("[GRetry]", game.Look());
+		Assert.Equal(coins, PlayerPrefs.GetInt("BoatTotalCoins"));
+		game.Play("click GRetry", "wait 0.5");
+		Assert.Contains("[PauseButton]", game.Look());
+		Assert.Equal(100, Game.Health);
+
 		game.Play("click Restart Game", "wait 1");
-		Assert.Equal(0, Application.loadedLevel);
-		Assert.Contains("[Play]", game.Look());
+		Assert.Contains("button \"Start Game\"", game.Look());
+		Assert.DoesNotContain("[PauseButton]", game.Look());
 	}
 
 	[Fact]

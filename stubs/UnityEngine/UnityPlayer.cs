@@ -341,7 +341,10 @@ namespace UnityEngine
 		{
 			GameObject go = GameObject.Find(name);
 			if (!go) return "no active object named " + name;
-			string s = name + " at " + go.transform.position + " facing " + go.transform.eulerAngles;
+			Vector3 scale = go.transform.localScale;
+			string s = name + " at " + go.transform.position + " facing " + go.transform.eulerAngles
+				+ string.Format(CultureInfo.InvariantCulture, " scale ({0:F3}, {1:F3}, {2:F3})", scale.x, scale.y, scale.z);
+			if (go.GetComponent<GUITexture>() is GUITexture tex) s += " alpha " + tex.color.a.ToString("F2", CultureInfo.InvariantCulture);
 			if (go.GetComponent<GUIText>() is GUIText t) s += " offset " + t.pixelOffset;
 			if (go.GetComponent<Camera>() is Camera cam) s += " viewport " + cam.rect;
 			if (go.GetComponent<Renderer>() is Renderer r)
