@@ -36,7 +36,7 @@ public class PrototypeAndEffectsTests : PlayedTest
 		int coins = Game.Get<ObstaclesCollisions>("Collisioncheck").Coins;
 		Game.Health = 0;
 		string output = game.Play("wait 3");
-		Assert.Single(System.Text.RegularExpressions.Regex.Matches(output, "sound: BoatExplosion"));
+		Assert.Equal(1, output.Split("sound: BoatExplosion").Length - 1);
 		Assert.Contains("GameOverScreen", output);
 		Assert.Contains("[GRetry]", game.Look());
 		Assert.Equal(coins, PlayerPrefs.GetInt("BoatTotalCoins"));
