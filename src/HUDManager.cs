@@ -76,15 +76,15 @@ public class HUDManager : MonoBehaviour
 		// Scales by 60*60/1000 = 3.6, so a Requiredspeed of 10 shows as 36.
 		SpeedText.text = (((boatcontrolling.Requiredspeed/1000f)*60f)*60f).ToString("f0");
 		SpeedShadowText.text = (((boatcontrolling.Requiredspeed/1000f)*60f)*60f).ToString("f0");
-		// Bands are above 76, 52 to 75, 27 to 50 and below 26. At exactly 76, 51 or 26 no branch
-		// runs and the previous texture stays. GamePlayBG needs at least four entries.
+		// Bands are above 76, 52 to 76, 27 to 51 and 26 or below. GamePlayBG needs at least four
+		// entries.
 		if (healthmanaging.CurrentHealth >76){
 			Gameplaytexture.texture = GamePlayBG[0];
 			break1 = true;
 			break2 = true;
 			break3 = true;
 		}
-		else if (healthmanaging.CurrentHealth < 76 && healthmanaging.CurrentHealth > 51){
+		else if (healthmanaging.CurrentHealth <= 76 && healthmanaging.CurrentHealth > 51){
 			// Entering a band clears its own flag and re-arms the other two, so the glass sound
 			// plays once per entry into a band, not every frame.
 			if (break1 == true){
@@ -96,7 +96,7 @@ public class HUDManager : MonoBehaviour
 			}
 			Gameplaytexture.texture = GamePlayBG[1];
 		}
-		else if (healthmanaging.CurrentHealth < 51 && healthmanaging.CurrentHealth > 26){
+		else if (healthmanaging.CurrentHealth <= 51 && healthmanaging.CurrentHealth > 26){
 			if (break2 == true){
 				break1 =true;
 				break2 = false;
@@ -106,7 +106,7 @@ public class HUDManager : MonoBehaviour
 			}
 			Gameplaytexture.texture = GamePlayBG[2];
 		}
-		else if(healthmanaging.CurrentHealth <26){
+		else if(healthmanaging.CurrentHealth <=26){
 			if (break3 == true){
 			break1 = true;
 			break2 = true;

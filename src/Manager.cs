@@ -66,7 +66,7 @@ public class Manager : MonoBehaviour {
 		boatcontrolling.enabled = false;
 		boatcontrolling.Requiredspeed = 0;
 		
-		PlayerBoat.transform.localRotation = new Quaternion(0f,0f,0f,0f);
+		PlayerBoat.transform.localRotation = Quaternion.identity;
 		healthmanaging.CurrentHealth =100;
 		guncontrolling.obstaclesDestroyed = 0;
 		Collisioncheck.GetComponent<ObstaclesCollisions>().Coins = 0;

@@ -15,6 +15,7 @@ public class Zooming : MonoBehaviour {
 	void Start () {
 
 		currentValue = transform.localScale;
+		enabled = false;
 		StartCoroutine(StartAction(1f));
 
 	}
@@ -46,6 +47,7 @@ public class Zooming : MonoBehaviour {
 	
 	IEnumerator StartAction(float time){
 		yield return new WaitForSeconds(time);
+		enabled = true;
 		ZoomIn();
 	}
 }

@@ -178,10 +178,10 @@ public class PlayTests : PlayedTest
 			Assert.Contains("HUDBackGround <" + bands[i] + ">", game.Look());
 			Assert.Equal(i == 0 ? 0 : 1, output.Split("sound: GlassBreak").Length - 1);
 		}
-		// On a band's edge the background stays as it was.
+		// A band's edge belongs to the lower band.
 		Game.Health = 51;
 		game.Play("frames 1");
-		Assert.Contains("HUDBackGround <HUDShattered>", game.Look());
+		Assert.Contains("HUDBackGround <HUDBroken>", game.Look());
 	}
 
 	[Fact]

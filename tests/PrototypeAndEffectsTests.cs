@@ -65,7 +65,9 @@ public class PrototypeAndEffectsTests : PlayedTest
 		GUITexture fading = Game.Get<GUITexture>("LowHealthPopup(Clone)");
 		Transform zooming = GameObject.Find("LevelClear(Clone)").transform;
 		Vector3 scale = zooming.localScale;
-		game.Play("wait 1.5");
+		game.Play("wait 0.5");
+		Assert.Equal(scale, zooming.localScale);
+		game.Play("wait 1");
 		Assert.True(fading.color.a < 1);
 		Assert.NotEqual(scale, zooming.localScale);
 

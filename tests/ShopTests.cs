@@ -119,8 +119,10 @@ public class ShopTests : PlayedTest
 		game.Play("click Resume");
 		Assert.Contains("[Gear2]", game.Look());
 		Game.Health = 50;
-		game.Play("click HealthPack1", "click BuyHealth", "click Paintjob2_1", "click Gear2", "wait 0.5");
+		PlayerPrefs.SetInt("BoatPaint4", 1);
+		game.Play("click HealthPack1", "click BuyHealth", "click Paintjob2_1", "click Paintjob2_2", "click Gear2", "wait 0.5");
 		Assert.Equal(75, Game.Health);
+		Assert.Equal(3, PlayerPrefs.GetInt("selectedBoat"));
 		Assert.DoesNotContain("[Gear2]", game.Look());
 		game.Play("click Resume", "wait 0.5");
 		Assert.Contains("[PauseButton]", game.Look());
