@@ -40,7 +40,7 @@ public class HealthManaging : MonoBehaviour
 		
 		// Screen.width/3 is integer division. With width 960 and health 50 of 100: 320 * 0.5 - 13
 		// = 147.
-		HealthbarLength = ((Screen.width/3) * ((float)CurrentHealth /(float)MaxHealth)) - 13f;
+		HealthbarLength = ((Screen.width/3) * ((float)CurrentHealth /MaxHealth)) - 13f;
 		Maxlength = (Screen.width/3);
 	}
 	

@@ -105,7 +105,7 @@ public class LevelManager : MonoBehaviour
 		{
 			// Placement starts from the last list item: it goes to pos + 100, the one before it to
 			// pos + 300, then pos + 500.
-			SideEnvironment [counter - 1].transform.position = pos + (float)(200 * (SideEnvironment.Count - counter) + 100) * Vector3.forward ;
+			SideEnvironment [counter - 1].transform.position = pos + (200 * (SideEnvironment.Count - counter) + 100) * Vector3.forward ;
 			AvailableSideEnvironment.Add (SideEnvironment [counter - 1].transform);
 			counter--;
 			availObsCount--;
@@ -229,8 +229,8 @@ public class LevelManager : MonoBehaviour
 				Transform t2 = AvailableSideEnvironment [1];
 				Transform t3 = AvailableSideEnvironment [2];
 				t1.position = refPoint + 300 * Vector3.forward;
-				GameObject SLeft = GameObject.Find (t1.name + "/Pattern/SideLeftside") as GameObject;
-				GameObject SRight = GameObject.Find (t1.name + "/Pattern/SideRightside") as GameObject;
+				GameObject SLeft = GameObject.Find (t1.name + "/Pattern/SideLeftside");
+				GameObject SRight = GameObject.Find (t1.name + "/Pattern/SideRightside");
 				SLeft.renderer.material = tempmaterial;
 				SRight.renderer.material = tempmaterial;
 				AvailableSideEnvironment.Clear ();
@@ -274,9 +274,9 @@ public class LevelManager : MonoBehaviour
 			Leveldistance = 600;
 			foreach (GameObject t in SideEnvironment)
 			{
-				GameObject SLeft = GameObject.Find (t.name + "/Pattern/SideLeftside") as GameObject;
-				GameObject SRight = GameObject.Find (t.name + "/Pattern/SideRightside") as GameObject;
-				GameObject Checkpoint = GameObject.Find(t.name+"/CreationPoints") as GameObject;
+				GameObject SLeft = GameObject.Find (t.name + "/Pattern/SideLeftside");
+				GameObject SRight = GameObject.Find (t.name + "/Pattern/SideRightside");
+				GameObject Checkpoint = GameObject.Find(t.name+"/CreationPoints");
 				CreationPoint.Add(Checkpoint);
 				SLeft.renderer.material = material[count];
 				SRight.renderer.material = material[count];
@@ -317,9 +317,9 @@ public class LevelManager : MonoBehaviour
 			Leveldistance = 600;
 			foreach (GameObject t in SideEnvironment)
 			{
-				GameObject SLeft = GameObject.Find (t.name + "/Pattern/SideLeftside") as GameObject;
-				GameObject SRight = GameObject.Find (t.name + "/Pattern/SideRightside") as GameObject;
-				GameObject Checkpoint = GameObject.Find(t.name+"/CreationPoints") as GameObject;
+				GameObject SLeft = GameObject.Find (t.name + "/Pattern/SideLeftside");
+				GameObject SRight = GameObject.Find (t.name + "/Pattern/SideRightside");
+				GameObject Checkpoint = GameObject.Find(t.name+"/CreationPoints");
 				CreationPoint.Add(Checkpoint);
 				SLeft.renderer.material = material[count];
 				SRight.renderer.material = material[count];
@@ -359,9 +359,9 @@ public class LevelManager : MonoBehaviour
 			Leveldistance = 600;
 			foreach (GameObject t in SideEnvironment)
 			{
-				GameObject SLeft = GameObject.Find (t.name + "/Pattern/SideLeftside") as GameObject;
-				GameObject SRight = GameObject.Find (t.name + "/Pattern/SideRightside") as GameObject;
-				GameObject Checkpoint = GameObject.Find(t.name+"/CreationPoints") as GameObject;
+				GameObject SLeft = GameObject.Find (t.name + "/Pattern/SideLeftside");
+				GameObject SRight = GameObject.Find (t.name + "/Pattern/SideRightside");
+				GameObject Checkpoint = GameObject.Find(t.name+"/CreationPoints");
 				CreationPoint.Add(Checkpoint);
 				SLeft.renderer.material = material[count];
 				SRight.renderer.material = material[count];
@@ -399,9 +399,9 @@ public class LevelManager : MonoBehaviour
 			Leveldistance = 600;
 			foreach (GameObject t in SideEnvironment)
 			{
-				GameObject SLeft = GameObject.Find (t.name + "/Pattern/SideLeftside") as GameObject;
-				GameObject SRight = GameObject.Find (t.name + "/Pattern/SideRightside") as GameObject;
-				GameObject Checkpoint = GameObject.Find(t.name+"/CreationPoints") as GameObject;
+				GameObject SLeft = GameObject.Find (t.name + "/Pattern/SideLeftside");
+				GameObject SRight = GameObject.Find (t.name + "/Pattern/SideRightside");
+				GameObject Checkpoint = GameObject.Find(t.name+"/CreationPoints");
 				CreationPoint.Add(Checkpoint);
 				SLeft.renderer.material = material[count];
 				SRight.renderer.material = material[count];

@@ -15,10 +15,10 @@ public class ResizingViewport : MonoBehaviour {
 
         // Ratio is the smaller of the width and height scale factors, so the default-size area
         // always fits. For example, 1470x550 gives 2 by width but 1 by height, so 1 is used.
-        ratio = (float)Screen.width / ResizingDefaultSizes.Instance.DefaultResolutionWidth;
-        if (ratio > (float)Screen.height / ResizingDefaultSizes.Instance.DefaultResolutionHeight) {
+        ratio = Screen.width / ResizingDefaultSizes.Instance.DefaultResolutionWidth;
+        if (ratio > Screen.height / ResizingDefaultSizes.Instance.DefaultResolutionHeight) {
             // It's too wide, use height which is smaller
-            ratio = (float)Screen.height / ResizingDefaultSizes.Instance.DefaultResolutionHeight;
+            ratio = Screen.height / ResizingDefaultSizes.Instance.DefaultResolutionHeight;
             isTooWide = true;
         }
     }
@@ -34,10 +34,10 @@ public class ResizingViewport : MonoBehaviour {
 
         // Update Ratio, because the screen size could have changed
 
-        ratio = (float)Screen.width / ResizingDefaultSizes.Instance.DefaultResolutionWidth;
-        if (ratio > (float)Screen.height / ResizingDefaultSizes.Instance.DefaultResolutionHeight) {
+        ratio = Screen.width / ResizingDefaultSizes.Instance.DefaultResolutionWidth;
+        if (ratio > Screen.height / ResizingDefaultSizes.Instance.DefaultResolutionHeight) {
             // It's too wide, use height which is smaller
-            ratio = (float)Screen.height / ResizingDefaultSizes.Instance.DefaultResolutionHeight;
+            ratio = Screen.height / ResizingDefaultSizes.Instance.DefaultResolutionHeight;
             isTooWide = true;
         }
         else
@@ -46,7 +46,7 @@ public class ResizingViewport : MonoBehaviour {
         // Update Rectangle
         // Landscape
         if (isTooWide && tempRect.width != ResizingDefaultSizes.Instance.DefaultResolutionWidth * ratio / Screen.width) {
-            ratio = (float)Screen.height / ResizingDefaultSizes.Instance.DefaultResolutionHeight;
+            ratio = Screen.height / ResizingDefaultSizes.Instance.DefaultResolutionHeight;
             tempRect.width = ResizingDefaultSizes.Instance.DefaultResolutionWidth * ratio / Screen.width;
             tempRect.height = 1;
             tempRect.x = (1 - tempRect.width) / 2;
@@ -54,7 +54,7 @@ public class ResizingViewport : MonoBehaviour {
         }
         // Portrait
         else if (!isTooWide && tempRect.height != ResizingDefaultSizes.Instance.DefaultResolutionHeight * (ratio / Screen.height)) {
-            ratio = (float)Screen.width / ResizingDefaultSizes.Instance.DefaultResolutionWidth;
+            ratio = Screen.width / ResizingDefaultSizes.Instance.DefaultResolutionWidth;
             tempRect.width = 1;
             tempRect.height = ResizingDefaultSizes.Instance.DefaultResolutionHeight * ratio / Screen.height;
             tempRect.x = 0;
