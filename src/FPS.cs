@@ -21,7 +21,7 @@ public class FPS : MonoBehaviour  {
 	{
 		GUI.depth = -1000;
 		GUI.color = Color.black;
-		GUILayout.Label(string.Empty + fps.ToString("f2"));
+		GUILayout.Label(fps.ToString("f2"));
 	}
 	
 	void Update()

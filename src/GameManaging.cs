@@ -22,7 +22,7 @@ public class GameManaging : MonoBehaviour {
    public Texture UI;
 	
 	void Start () {
-        Application.targetFrameRate = (60);
+        Application.targetFrameRate = 60;
         boatcontrolling = GameObject.Find("PlayerBoat").GetComponent<BoatControling>();
         healthmanaging = GameObject.Find("HealthManager").GetComponent<HealthManaging>();
         crosshair = GameObject.Find("Main Camera").GetComponent<Crosshair>();

@@ -194,7 +194,7 @@ public class GearScreenGUIItemsMAnager : GUIItemsManager
 			
 			if(SoundManager.SfxCondition)
 			{
-				AudioSource.PlayClipAtPoint(_screenManager.buttonClick,new Vector3(0,0,0));
+				AudioSource.PlayClipAtPoint(_screenManager.buttonClick,Vector3.zero);
 			}
 			//---for iPhone Adds----
 			if(item.name == "MoreCoins")

@@ -121,9 +121,9 @@ public class MainScreenGUIItemsManager: GUIItemsManager {
 		// The score text is read only after the 0.3 s wait. int.Parse throws on empty or
 		// non-numeric text, which ends the coroutine without sending a score.
 		yield return new WaitForSeconds(0.3f);
-		int score = int.Parse(GameObject.Find("TotaslScore2").GetComponent<GUIText>().text.ToString());
+		int score = int.Parse(GameObject.Find("TotaslScore2").GetComponent<GUIText>().text);
 		print("score = "+ score);
-		ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Send_Score,string.Empty+score,null);
+		ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.Send_Score,score.ToString(),null);
 	}
 
 		
@@ -243,7 +243,7 @@ public class MainScreenGUIItemsManager: GUIItemsManager {
 			Debug.Log("----- In Derived class event handle : " + item.name);
 			
 			if(SoundManager.SfxCondition == true){
-				AudioSource.PlayClipAtPoint(_screenManager.buttonClick, new Vector3(0,0,0));}
+				AudioSource.PlayClipAtPoint(_screenManager.buttonClick, Vector3.zero);}
 			
 		if(item.name=="Play")
 		{
@@ -264,7 +264,7 @@ public class MainScreenGUIItemsManager: GUIItemsManager {
 			GameObject.Find("tutorialNeedSubScreen(Clone)").GetComponent<ScreenManager>().closeScreenManager();
 			GameObject.Find("ScreenManager").GetComponent<ScreenManager>().LoadScreen("LoadingBackGround");
 			if(SoundManager.SfxCondition == true){
-				AudioSource.PlayClipAtPoint(Camera.main.GetComponent<SoundManager>().BoatstartSound, new Vector3(0,0,0));}
+				AudioSource.PlayClipAtPoint(Camera.main.GetComponent<SoundManager>().BoatstartSound, Vector3.zero);}
 		}
 		if(item.name=="NoTutorial")
 		{
@@ -274,7 +274,7 @@ public class MainScreenGUIItemsManager: GUIItemsManager {
 			GameObject.Find("tutorialNeedSubScreen(Clone)").GetComponent<ScreenManager>().closeScreenManager();
 			GameObject.Find("ScreenManager").GetComponent<ScreenManager>().LoadScreen("LoadingBackGround");
 			if(SoundManager.SfxCondition == true){
-				AudioSource.PlayClipAtPoint(Camera.main.GetComponent<SoundManager>().BoatstartSound, new Vector3(0,0,0));}
+				AudioSource.PlayClipAtPoint(Camera.main.GetComponent<SoundManager>().BoatstartSound, Vector3.zero);}
 		
 		}
 		if(item.name=="TapToStart")

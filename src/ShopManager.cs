@@ -55,74 +55,74 @@ public class ShopManager : MonoBehaviour
         {
             GameObject.Find("Collisioncheck").GetComponent<ObstaclesCollisions>().totalcoins =
                 int.Parse(UpdateDataInDevice("totalcoins",
-                    GameObject.Find("Collisioncheck").GetComponent<ObstaclesCollisions>().totalcoins + (string.Empty),
+                    GameObject.Find("Collisioncheck").GetComponent<ObstaclesCollisions>().totalcoins.ToString(),
                     isdatafromdevice));
 
             // Values are stored as strings and parsed back, so a non-numeric stored value throws
             // FormatException.
             statsmanager.distancecovered =
-                int.Parse(UpdateDataInDevice("distance", Mathf.FloorToInt(statsmanager.distancecovered) + (string.Empty),
+                int.Parse(UpdateDataInDevice("distance", Mathf.FloorToInt(statsmanager.distancecovered).ToString(),
                     isdatafromdevice));
 
             statsmanager.obstaclesdestroyed =
                 int.Parse(UpdateDataInDevice("obstacles",
-                    Mathf.FloorToInt(statsmanager.obstaclesdestroyed) + (string.Empty), isdatafromdevice));
+                    Mathf.FloorToInt(statsmanager.obstaclesdestroyed).ToString(), isdatafromdevice));
 
             statsmanager.levelcleared =
-                int.Parse(UpdateDataInDevice("level", Mathf.FloorToInt(statsmanager.levelcleared) + (string.Empty),
+                int.Parse(UpdateDataInDevice("level", Mathf.FloorToInt(statsmanager.levelcleared).ToString(),
                     isdatafromdevice));
 
 
 
             statsmanager.temptotalscore =
-                int.Parse(UpdateDataInDevice("tempscore", Mathf.FloorToInt(statsmanager.temptotalscore) + (string.Empty),
+                int.Parse(UpdateDataInDevice("tempscore", Mathf.FloorToInt(statsmanager.temptotalscore).ToString(),
                     isdatafromdevice));
 
             statsmanager.lifetotalscore =
-                int.Parse(UpdateDataInDevice("lifescore", Mathf.FloorToInt(statsmanager.lifetotalscore) + (string.Empty),
+                int.Parse(UpdateDataInDevice("lifescore", Mathf.FloorToInt(statsmanager.lifetotalscore).ToString(),
                     isdatafromdevice));
 
             statsmanager.lifedistancecovered =
                 int.Parse(UpdateDataInDevice("lifedistance",
-                    Mathf.FloorToInt(statsmanager.lifedistancecovered) + (string.Empty), isdatafromdevice));
+                    Mathf.FloorToInt(statsmanager.lifedistancecovered).ToString(), isdatafromdevice));
 
             statsmanager.lifeobstaclesdestroyed =
                 int.Parse(UpdateDataInDevice("lifeobstacles",
-                    Mathf.FloorToInt(statsmanager.lifeobstaclesdestroyed) + (string.Empty), isdatafromdevice));
+                    Mathf.FloorToInt(statsmanager.lifeobstaclesdestroyed).ToString(), isdatafromdevice));
 
             statsmanager.lifelevelcleared =
-                int.Parse(UpdateDataInDevice("lifelevel", Mathf.FloorToInt(statsmanager.lifelevelcleared) + (string.Empty),
+                int.Parse(UpdateDataInDevice("lifelevel", Mathf.FloorToInt(statsmanager.lifelevelcleared).ToString(),
                     isdatafromdevice));
         }
         else
         {
             UpdateDataInDevice("totalcoins",
-                GameObject.Find("Collisioncheck").GetComponent<ObstaclesCollisions>().totalcoins + (string.Empty),
+                GameObject.Find("Collisioncheck").GetComponent<ObstaclesCollisions>().totalcoins.ToString(),
                 isdatafromdevice);
 
-            UpdateDataInDevice("distance", Mathf.FloorToInt(statsmanager.distancecovered) + (string.Empty),
+            UpdateDataInDevice("distance", Mathf.FloorToInt(statsmanager.distancecovered).ToString(),
                 isdatafromdevice);
 
-            UpdateDataInDevice("obstacles", Mathf.FloorToInt(statsmanager.obstaclesdestroyed) + (string.Empty),
+            UpdateDataInDevice("obstacles", Mathf.FloorToInt(statsmanager.obstaclesdestroyed).ToString(),
                 isdatafromdevice);
 
-            UpdateDataInDevice("level", Mathf.FloorToInt(statsmanager.levelcleared) + (string.Empty), isdatafromdevice);
+            UpdateDataInDevice("level", Mathf.FloorToInt(statsmanager.levelcleared).ToString(), isdatafromdevice);
 
 
 
-            UpdateDataInDevice("tempscore", Mathf.FloorToInt(statsmanager.temptotalscore) + (string.Empty),
+            UpdateDataInDevice("tempscore", Mathf.FloorToInt(statsmanager.temptotalscore).ToString(),
                 isdatafromdevice);
 
-            UpdateDataInDevice("lifescore", Mathf.FloorToInt(statsmanager.lifetotalscore) + (string.Empty),
+            UpdateDataInDevice("lifescore", Mathf.FloorToInt(statsmanager.lifetotalscore).ToString(),
                 isdatafromdevice);
 
-            UpdateDataInDevice("lifedistance", Mathf.FloorToInt(statsmanager.lifedistancecovered) + (string.Empty),
+            UpdateDataInDevice("lifedistance", Mathf.FloorToInt(statsmanager.lifedistancecovered).ToString(),
                 isdatafromdevice);
 
-            UpdateDataInDevice("lifeobstacles", Mathf.FloorToInt(statsmanager.lifeobstaclesdestroyed) + (string.Empty),
+            UpdateDataInDevice("lifeobstacles", Mathf.FloorToInt(statsmanager.lifeobstaclesdestroyed).ToString(),
                 isdatafromdevice);
 
-            UpdateDataInDevice("lifelevel", Mathf.FloorToInt(statsmanager.lifelevelcleared) + (string.Empty),
+            UpdateDataInDevice("lifelevel", Mathf.FloorToInt(statsmanager.lifelevelcleared).ToString(),
                 isdatafromdevice);
 
         }
