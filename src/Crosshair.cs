@@ -21,7 +21,6 @@ public class Crosshair : MonoBehaviour {
         // The vertical offset scales with screen height: 250 at 570 pixels tall, about 500 at
         // 1140.
         posCutOff = new Vector2(-15, 250 * screenHeight / 570);
-        Vector3 v3Pos = Camera.main.WorldToScreenPoint(Target.transform.position);
         position = new Rect((Screen.width - width) / 2, (Screen.height - height) / 2, width, height);
         firepos = new Vector3(position.center.x, Screen.height - position.center.y, Camera.main.nearClipPlane);
     }

@@ -78,9 +78,7 @@ public class InputManaging : MonoBehaviour
 				}
 			}
 			
-			float shootBounds = 0;
-			shootBounds = Input.acceleration.x;
-			boatcontrolling.BoatRotation( shootBounds);
+			boatcontrolling.BoatRotation( Input.acceleration.x);
 			break;
 			
 		case PlatForm.Android:
@@ -91,9 +89,7 @@ public class InputManaging : MonoBehaviour
 			}
 		}
 		
-		float shootBounds1 =0;
-		shootBounds1 = Input.acceleration.x;
-		boatcontrolling.BoatRotation( shootBounds1);
+		boatcontrolling.BoatRotation( Input.acceleration.x);
 		break;
 			
 		}

@@ -420,9 +420,7 @@ public class ObstaclesCollisions : MonoBehaviour
 		// speed to 5 with a slow 0.2 acceleration.
 		if(other.collider.tag == "Wood" || other.collider.tag == "Woodenbarrel" || other.collider.tag == "Woodenbox" || other.collider.tag == "Woodenboat")
 		{
-			GameObject othr = other.collider.gameObject;
-
-			othr.SetActiveRecursively(false);
+			other.collider.gameObject.SetActiveRecursively(false);
 			
 			healthmanaging.AdjustHealth(-5);
 			GameObject wood = (GameObject)Instantiate(ParticlePrefab[0],new Vector3(PlayerBoat.transform.position.x,PlayerBoat.transform.position.y+0.3f,PlayerBoat.transform.position.z + 0.6f),ParticlePrefab[0].transform.rotation);
@@ -469,9 +467,7 @@ public class ObstaclesCollisions : MonoBehaviour
 			Destroy (collectcoins,0.5f);
 			
 			
-			GameObject othr = other.collider.gameObject;
-
-			othr.SetActiveRecursively(false);
+			other.collider.gameObject.SetActiveRecursively(false);
 		}
 
 		
