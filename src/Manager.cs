@@ -5,7 +5,7 @@ using Object = UnityEngine.Object;
 public class Manager : MonoBehaviour {
 
 
-	LevelManager levelgenaration;
+	LevelManager levelmanager;
 	
 	public GameObject MainbackGround;
 	
@@ -30,7 +30,7 @@ public class Manager : MonoBehaviour {
 	
 	void Start () 
 	{  
-		levelgenaration  = GameObject.Find("LevelManager").GetComponent<LevelManager>();
+		levelmanager  = GameObject.Find("LevelManager").GetComponent<LevelManager>();
 		boatcontrolling =  GameObject.Find ("PlayerBoat").GetComponent<BoatControling>();
 		inputmanaging = GameObject.Find("InputHandler").GetComponent<InputManaging>();
 		guncontrolling = GameObject.Find("Guns").GetComponent<GunControlling>();
@@ -41,25 +41,25 @@ public class Manager : MonoBehaviour {
 
 	
 		PlayerBoat.SetActiveRecursively(true);
-		levelgenaration.Levelcount = levelcount;
-		levelgenaration.LevelChanging(levelcount);
+		levelmanager.Levelcount = levelcount;
+		levelmanager.LevelChanging(levelcount);
 		
 		
-		levelgenaration.count =0; //temp level generation count
+		levelmanager.count =0; //temp level generation count
 	
 	    // This restores the state saved in the temp fields, so they must be filled before Reset
 	    // runs.
-	    levelgenaration.refPoint = levelgenaration.temprefpoint;
-		levelgenaration.nextcheckPoint = levelgenaration.tempnextcheckPoint;
-		levelgenaration.nxtlevel = false;
-		levelgenaration.currentlevel = true;
-		levelgenaration.randomlevel = false;
+	    levelmanager.refPoint = levelmanager.temprefpoint;
+		levelmanager.nextcheckPoint = levelmanager.tempnextcheckPoint;
+		levelmanager.nxtlevel = false;
+		levelmanager.currentlevel = true;
+		levelmanager.randomlevel = false;
 		
-		PlayerBoat.transform.position = levelgenaration.tempplayerboat;
-		levelgenaration.Water [0].transform.position = levelgenaration.tempwater1pos;
-	    levelgenaration.Water [1].transform.position = levelgenaration.tempwater2pos;
+		PlayerBoat.transform.position = levelmanager.tempplayerboat;
+		levelmanager.Water [0].transform.position = levelmanager.tempwater1pos;
+	    levelmanager.Water [1].transform.position = levelmanager.tempwater2pos;
 		
-		levelgenaration.GoStart(); // reset obstacles
+		levelmanager.GoStart(); // reset obstacles
 		
 		// The boat stays still after Reset until input and boat control are enabled again.
 		inputmanaging.enabled = false;
@@ -74,17 +74,17 @@ public class Manager : MonoBehaviour {
 		Collisioncheck.GetComponent<ObstaclesCollisions>().levelover2 = false;
 		
 		
-		levelgenaration.checkTime = true;
-		levelgenaration.timer = Time.time;
+		levelmanager.checkTime = true;
+		levelmanager.timer = Time.time;
 		// Every reset starts a fresh 45-second countdown with extra time cleared.
-		levelgenaration.counttime  = 45;
-		levelgenaration.extratimeadded = 0;
+		levelmanager.counttime  = 45;
+		levelmanager.extratimeadded = 0;
 		
-		levelgenaration.countdown = levelgenaration.counttime;
+		levelmanager.countdown = levelmanager.counttime;
 		
 		// From level 2 on, distance mode is off and the boat's current z becomes its reference.
 		// Lower levels use distance mode.
-		if(levelgenaration.Levelcount >=2)
+		if(levelmanager.Levelcount >=2)
 		{
 			Collisioncheck.GetComponent<ObstaclesCollisions>().distance = false;
 			boatcontrolling.currentPos = PlayerBoat.transform.position.z;
@@ -98,10 +98,10 @@ public class Manager : MonoBehaviour {
 	
 		MainbackGround.SetActiveRecursively(true);
 		GameObject.Find("ScreenManager").GetComponent<ScreenManager>().LoadScreen("Mainmenu");
-		levelgenaration.checkTime = false;
+		levelmanager.checkTime = false;
 		boatcontrolling.DistanceCovered =0;
-		levelgenaration.nxtlevel = true;
-		levelgenaration.countdown = 0;
+		levelmanager.nxtlevel = true;
+		levelmanager.countdown = 0;
 		Collisioncheck.GetComponent<ObstaclesCollisions>().levelover2 = false;
 	}
 	
@@ -111,8 +111,8 @@ public class Manager : MonoBehaviour {
 		PlayerBoat.rigidbody.isKinematic = false;
 		// Only z comes from the checkpoint. x is set to 0 and y is kept.
 		PlayerBoat.transform.position = new Vector3(0,PlayerBoat.transform.position.y,obstaclecollision.boatposition);
-		levelgenaration.Levelcount = levelcount;
-		levelgenaration.LevelChanging(levelcount);
+		levelmanager.Levelcount = levelcount;
+		levelmanager.LevelChanging(levelcount);
 	}
 
 	public void OnFullAds(bool pIsShow = true)
